@@ -1,0 +1,86 @@
+using UnityEngine;
+public class UpgradeManager : MonoBehaviour {
+    public static UpgradeManager instance;
+    public PrestigeManager PrestigeManager;
+    public ProductionManager ProductionManager;
+    public ClickManager ClickManager;
+    public RebirthManager RebirthManager;
+    void Awake() {
+        // If several instances wake, the last one to run Awake replaces the earlier ones.
+        instance = this;
+    }
+    /// <summary>
+    /// Counts are synced before the handlers are initialised.
+    /// </summary>
+    public void StartUpgradeManager() {
+        UpdateUpgradesCount();
+        InitManagers();
+    }
+    /// <summary>
+    /// Type matching is exact and case-sensitive. An unknown type matches no case and buys nothing,
+    /// without any error.
+    /// </summary>
+    public void BuyUpgrade(string type, int UpgradeID) {        
+        switch (type) {
+            case "click":
+                ClickManager.Buy(UpgradeID);
+                break;
+            case "production":
+                ProductionManager.Buy(UpgradeID);
+                break;
+            case "prestige":
+                PrestigeManager.Buy(UpgradeID);
+                break;
+            case "rebirth":
+                RebirthManager.Buy(UpgradeID);
+                break;
+        }
+    }
+    public void BuyMaxUpgrade(string type, int UpgradeID) {        
+        switch (type) {
+            case "click":
+                ClickManager.BuyMax(UpgradeID);
+                break;
+            case "production":
+                ProductionManager.BuyMax(UpgradeID);
+                break;
+            case "prestige":
+                PrestigeManager.BuyMax(UpgradeID);
+                break;
+            case "rebirth":
+                RebirthManager.BuyMax(UpgradeID);
+                break;
+        }
+    }
+    public void InitManagers() {
+        PrestigeManager.Init();
+        ProductionManager.Init();
+        ClickManager.Init();
+        RebirthManager.Init();
+    }
+    /// <summary>
+    /// Only the production and click handlers are checked. Prestige and rebirth readiness does not
+    /// affect the result.
+    /// </summary>
+    public bool IsInitialized() {
+        return ProductionManager.IsInitialized && ClickManager.IsInitialized;
+    }
+    /// <summary>
+    /// Requires Controller.instance and its data to be set, or this throws. Each stored count is
+    /// overwritten with its list's current length, so UpgradeCheck receives the same number as
+    /// Count.
+    /// </summary>
+    public void UpdateUpgradesCount() {
+        Data data = Controller.instance.data;
+
+        data.productionUpgradeCount = data.productionUpgradeLevel.Count;
+        data.clickUpgradeCount = data.clickUpgradeLevel.Count;
+        data.prestigeUpgradeCount = data.prestigeUpgradeLevel.Count;
+        data.rebirthUpgradeCount = data.rebirthUpgradeLevel.Count;
+
+        Methods.UpgradeCheck(data.productionUpgradeLevel, data.productionUpgradeCount);
+        Methods.UpgradeCheck(data.clickUpgradeLevel, data.clickUpgradeCount);
+        Methods.UpgradeCheck(data.prestigeUpgradeLevel, data.prestigeUpgradeCount);
+        Methods.UpgradeCheck(data.rebirthUpgradeLevel, data.rebirthUpgradeCount);
+    }
+}
