@@ -57,6 +57,11 @@ public class Methods : MonoBehaviour
         }
     }
 
+    //Buy max: quanti livelli d si pagano con q dal livello lv (costo c*r^lv), e il prezzo di quei d livelli
+    public static BigDouble MaxCount(BigDouble q, BigDouble c, BigDouble r, BigDouble lv) => BigDouble.Floor(BigDouble.Log(q * (r - 1) / (c * BigDouble.Pow(r, lv)) + 1, r));
+
+    public static BigDouble MaxCost(BigDouble c, BigDouble r, BigDouble lv, BigDouble d) => c * (BigDouble.Pow(r, lv) * (BigDouble.Pow(r, d) - 1) / (r - 1));
+
     //Notazioni sui numeri
     public static string NotationMethod(BigDouble x, string y)
     {
