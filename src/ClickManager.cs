@@ -77,6 +77,7 @@ using TMPro;
                 {
                     NewUpgrade(clickUpgrades.Count);
                     Controller.instance.data.clickUpgradeLevel.Add(0);
+                    Controller.instance.data.clickUpgradeCount++;
                 }
 
                 UpdateUI(a);

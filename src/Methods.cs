@@ -36,7 +36,7 @@ public class Methods : MonoBehaviour
             {66,"Uvg"},
         };
 
-    public static void UpgradeCheck<T>(List<T> list, int lenght) where T : new()
+    public static void UpgradeCheck<T>(ref List<T> list, int lenght) where T : new()
     {
         try
         {
@@ -100,10 +100,10 @@ public class Methods : MonoBehaviour
                     // 1.5e3 becomes "1.50a" and 1.5e6 becomes "1.50b". The letter wraps after 26
                     // groups.
                     var c1 = ((char)(int)BigDouble.Floor(((denom.ToDouble() - 3) / 3) % 26 + 97)).ToString();
-                    // From 1e84 up, a second leading letter is added.
-                    if ((double)(denom.ToDouble() / 3) > 27)
+                    // From 1e81 up, a second leading letter is added.
+                    if ((double)(denom.ToDouble() / 3) >= 27)
                     {
-                        var c2 = ((char)(int)BigDouble.Floor(((denom.ToDouble() - 78) / 78) % 26 + 97)).ToString();
+                        var c2 = ((char)(int)BigDouble.Floor(((denom.ToDouble() - 81) / 78) % 26 + 97)).ToString();
                         return (x / BigDouble.Pow(10, denom)).ToString("F2") + c2 + c1;
                     }
                     else

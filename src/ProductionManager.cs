@@ -70,6 +70,7 @@ public class ProductionManager : MonoBehaviour
             {
                 NewUpgrade(productionUpgrades.Count);
                 Controller.instance.data.productionUpgradeLevel.Add(0);
+                Controller.instance.data.productionUpgradeCount++;
             }
 
             UpdateUI(a);

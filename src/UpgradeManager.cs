@@ -67,20 +67,20 @@ public class UpgradeManager : MonoBehaviour {
     }
     /// <summary>
     /// Requires Controller.instance and its data to be set, or this throws. Each stored count is
-    /// overwritten with its list's current length, so UpgradeCheck receives the same number as
-    /// Count.
+    /// raised to its list's length if that is longer, and UpgradeCheck fills a shorter list up to
+    /// the count.
     /// </summary>
     public void UpdateUpgradesCount() {
         Data data = Controller.instance.data;
 
-        data.productionUpgradeCount = data.productionUpgradeLevel.Count;
-        data.clickUpgradeCount = data.clickUpgradeLevel.Count;
-        data.prestigeUpgradeCount = data.prestigeUpgradeLevel.Count;
-        data.rebirthUpgradeCount = data.rebirthUpgradeLevel.Count;
+        data.productionUpgradeCount = System.Math.Max(data.productionUpgradeCount, data.productionUpgradeLevel.Count);
+        data.clickUpgradeCount = System.Math.Max(data.clickUpgradeCount, data.clickUpgradeLevel.Count);
+        data.prestigeUpgradeCount = System.Math.Max(data.prestigeUpgradeCount, data.prestigeUpgradeLevel.Count);
+        data.rebirthUpgradeCount = System.Math.Max(data.rebirthUpgradeCount, data.rebirthUpgradeLevel.Count);
 
-        Methods.UpgradeCheck(data.productionUpgradeLevel, data.productionUpgradeCount);
-        Methods.UpgradeCheck(data.clickUpgradeLevel, data.clickUpgradeCount);
-        Methods.UpgradeCheck(data.prestigeUpgradeLevel, data.prestigeUpgradeCount);
-        Methods.UpgradeCheck(data.rebirthUpgradeLevel, data.rebirthUpgradeCount);
+        Methods.UpgradeCheck(ref data.productionUpgradeLevel, data.productionUpgradeCount);
+        Methods.UpgradeCheck(ref data.clickUpgradeLevel, data.clickUpgradeCount);
+        Methods.UpgradeCheck(ref data.prestigeUpgradeLevel, data.prestigeUpgradeCount);
+        Methods.UpgradeCheck(ref data.rebirthUpgradeLevel, data.rebirthUpgradeCount);
     }
 }

@@ -108,6 +108,7 @@ public class GameTests : IDisposable
         Play("wait 0");
         Assert.Equal(6, upgrades.ClickManager.clickUpgrades.Count);
         Assert.Equal(6, data.clickUpgradeLevel.Count);
+        Assert.Equal(6, data.clickUpgradeCount);
     }
 
     [Fact]
@@ -214,6 +215,12 @@ public class GameTests : IDisposable
         Assert.Equal(saved.clickUpgradeLevel, data.clickUpgradeLevel);
         Assert.Equal(1, data.clickUpgradeLevel[0]);
         Assert.False(Controller.instance.OfflineManager.offlinePopup.activeSelf);
+
+        // A save whose prestige list is shorter than its count gets the list filled up.
+        PlayerPrefs.SetString("Data", PlayerPrefs.GetString("Data").Replace("\"prestigeUpgradeLevel\":[0,0,0]", "\"prestigeUpgradeLevel\":[]"));
+        Scene.Load();
+        Assert.Equal(new int[3], data.prestigeUpgradeLevel);
+        Assert.Equal(3, upgrades.PrestigeManager.prestigeUpgrades.Count);
     }
 
     [Fact]
