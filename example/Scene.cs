@@ -17,7 +17,7 @@ public static class Scene
         var controller = Add<Controller>();
         var upgradeManager = Add<UpgradeManager>();
         controller.settings = Add<Settings>();
-        controller.OfflineManager = Add<OffilineManager>();
+        controller.OfflineManager = Add<OfflineManager>();
         controller.OfflineManager.offlinePopup.SetActive(false);
         upgradeManager.ClickManager = Add<ClickManager>();
         upgradeManager.ClickManager.clickUpgradePrefab = Prefab(Constants.CLICK);

@@ -31,7 +31,7 @@ public class Controller : MonoBehaviour
 
 
     //Offline manager
-    public OffilineManager OfflineManager;
+    public OfflineManager OfflineManager;
 
     private void Awake()
     {

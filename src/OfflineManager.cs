@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class OffilineManager : MonoBehaviour
+public class OfflineManager : MonoBehaviour
 {
     public GameObject offlinePopup;
 
