@@ -186,7 +186,7 @@ using TMPro;
             clickPower *= UpgradeManager.instance.PrestigeManager.BoostValue();
             // This flat bonus is added after the prestige multiplier but before the rebirth
             // multiplier, so only rebirth scales it.
-            clickPower += BigDouble.Pow(1.5, Controller.instance.data.prestigeUpgradeLevel[1]);
+            clickPower += BigDouble.Pow(1.5, Controller.instance.data.prestigeUpgradeLevel[(int)Constants.ePrestigeBoost.Click]);
 
             //Rebirth
             clickPower *= UpgradeManager.instance.RebirthManager.BoostValue();

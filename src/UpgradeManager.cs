@@ -22,32 +22,32 @@ public class UpgradeManager : MonoBehaviour {
     /// </summary>
     public void BuyUpgrade(string type, int UpgradeID) {        
         switch (type) {
-            case "click":
+            case Constants.CLICK:
                 ClickManager.Buy(UpgradeID);
                 break;
-            case "production":
+            case Constants.PRODUCTION:
                 ProductionManager.Buy(UpgradeID);
                 break;
-            case "prestige":
+            case Constants.PRESTIGE:
                 PrestigeManager.Buy(UpgradeID);
                 break;
-            case "rebirth":
+            case Constants.REBIRTH:
                 RebirthManager.Buy(UpgradeID);
                 break;
         }
     }
     public void BuyMaxUpgrade(string type, int UpgradeID) {        
         switch (type) {
-            case "click":
+            case Constants.CLICK:
                 ClickManager.BuyMax(UpgradeID);
                 break;
-            case "production":
+            case Constants.PRODUCTION:
                 ProductionManager.BuyMax(UpgradeID);
                 break;
-            case "prestige":
+            case Constants.PRESTIGE:
                 PrestigeManager.BuyMax(UpgradeID);
                 break;
-            case "rebirth":
+            case Constants.REBIRTH:
                 RebirthManager.BuyMax(UpgradeID);
                 break;
         }
