@@ -36,24 +36,24 @@ public class Methods : MonoBehaviour
             {66,"Uvg"},
         };
 
-    public static void UpgradeCheck<T>(ref List<T> list, int lenght) where T : new()
+    public static void UpgradeCheck<T>(ref List<T> list, int length) where T : new()
     {
         try
         {
             //If the normal list is empty creates an empty n long list
             if (list.Count == 0)
             {
-                list = new T[lenght].ToList();
+                list = new T[length].ToList();
             }
-            //If the list has lenght less than the normal ones remaingin fill it back up
-            while (list.Count < lenght)
+            //If the list has length less than the normal ones remaingin fill it back up
+            while (list.Count < length)
             {
                 list.Add(new T());
             }
         }
         catch
         {
-            list = new T[lenght].ToList();
+            list = new T[length].ToList();
         }
     }
 
@@ -63,12 +63,12 @@ public class Methods : MonoBehaviour
     public static BigDouble MaxCost(BigDouble c, BigDouble r, BigDouble lv, BigDouble d) => c * (BigDouble.Pow(r, lv) * (BigDouble.Pow(r, d) - 1) / (r - 1));
 
     //Notazioni sui numeri
-    public static string NotationMethod(BigDouble x, string y)
+    public static string NotationMethod(BigDouble x, string format)
     {
         // Values up to 1000 use the caller's format, and larger ones use the selected notation.
         if (x <= 1000)
         {
-            return x.ToString(y);
+            return x.ToString(format);
         }
 
         switch (NotationSettings)
@@ -101,7 +101,7 @@ public class Methods : MonoBehaviour
                     // groups.
                     var c1 = ((char)(int)BigDouble.Floor(((denom.ToDouble() - 3) / 3) % 26 + 97)).ToString();
                     // From 1e81 up, a second leading letter is added.
-                    if ((double)(denom.ToDouble() / 3) >= 27)
+                    if (denom.ToDouble() / 3 >= 27)
                     {
                         var c2 = ((char)(int)BigDouble.Floor(((denom.ToDouble() - 81) / 78) % 26 + 97)).ToString();
                         return (x / BigDouble.Pow(10, denom)).ToString("F2") + c2 + c1;
