@@ -26,10 +26,8 @@ public class OfflineManager : MonoBehaviour
 
                 float diff = (float)timeSpan.TotalSeconds;
 
-                TimeSpan timeAway = TimeSpan.FromSeconds(diff);
-
                 // Shows days, hours, minutes and seconds of the time away.
-                timeAwayText.text = String.Format("You were away for:\n{0:dd\\:hh\\:mm\\:ss}", timeAway);
+                timeAwayText.text = String.Format("You were away for:\n{0:dd\\:hh\\:mm\\:ss}", timeSpan);
 
                 // Gain is the production rate times the seconds away divided by 10. At 100/s for
                 // 3600 s this gives 36000.
